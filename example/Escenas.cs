@@ -122,7 +122,7 @@ public static class Escenas {
         herramientas.botonVerHerramientasDesarrollo.AddComponent<TapGesture>();
     }
 
-    static T Zona<T> (string nombre, Vector3 posicion, Vector3 tamano) where T : Component {
+    public static T Zona<T> (string nombre, Vector3 posicion, Vector3 tamano) where T : Component {
         BoxCollider zona = Nuevo<BoxCollider>(nombre);
         zona.isTrigger = true;
         zona.size = tamano;

@@ -12,10 +12,7 @@ public class ComponentesTests : Prueba {
             personaje = Escenas.Nuevo<Rigidbody>("Personaje");
             personaje.velocity = velocidad;
             personaje.gameObject.AddComponent<BoxCollider>();
-            BoxCollider zona = Escenas.Nuevo<BoxCollider>("Zona");
-            zona.isTrigger = true;
-            zona.size = new Vector3(10f, 10f, 10f);
-            zona.gameObject.AddComponent<T>();
+            Escenas.Zona<T>("Zona", Vector3.zero, new Vector3(10f, 10f, 10f));
         });
         Host.Frame(0.125f);
         Host.Frame(0.125f);
