@@ -35,7 +35,7 @@ namespace UnityEngine {
         public static void Build(Action build) {
             building = true;
             try { build(); } finally { building = false; }
-            foreach (var r in roots.ToArray()) Awaken(r);
+            foreach (var r in roots.ToArray()) AwakenHierarchy(r);
         }
 
         internal static void Awaken(Component c) {
@@ -44,7 +44,7 @@ namespace UnityEngine {
             mb.Call("Awake");
         }
 
-        internal static void Awaken(Transform t) {
+        internal static void AwakenHierarchy(Transform t) {
             foreach (var c in t.GetComponentsInChildren<Component>()) Awaken(c);
         }
 
