@@ -260,7 +260,8 @@ public class ControlMenuMapa : MonoBehaviour {
 
     void IrEscenarioSel() {
         // Removes the back handler pushed in Start. Back stays disabled during the fade and is
-        // re-enabled in ProgramarIrEscena just before loading.
+        // re-enabled in ProgramarIrEscena just before loading; until then a new selection is ignored.
+        if (!NoodleBackHandler.backHandlerInstance.backEnabled) return;
         NoodleBackHandler.backHandlerInstance.PopStack();
         NoodleBackHandler.backHandlerInstance.backEnabled = false;
 		GameObject localizadorSonido = GameObject.Find ("/Sonidos/GUI_In");
@@ -281,6 +282,7 @@ public class ControlMenuMapa : MonoBehaviour {
 
 
 	public void IrHome () {
+        if (!NoodleBackHandler.backHandlerInstance.backEnabled) return;
         NoodleBackHandler.backHandlerInstance.PopStack();
         NoodleBackHandler.backHandlerInstance.backEnabled = false;
         GameObject localizadorSonido = GameObject.Find ("/Sonidos/GUI_Out");

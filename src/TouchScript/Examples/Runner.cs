@@ -40,5 +40,10 @@ namespace TouchScript.Examples
         {
             TouchManager.Instance.AddLayer(layer, 0, true);
         }
+
+        private void OnDestroy()
+        {
+            SceneManager.sceneLoaded -= LevelWasLoaded;
+        }
     }
 }
