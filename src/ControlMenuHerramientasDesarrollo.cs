@@ -70,10 +70,10 @@ public class ControlMenuHerramientasDesarrollo : MonoBehaviour {
 		numVidas.text = GameObject.Find ("/GestorPartida").GetComponent<GestorPartida> ().VidasActuales ().ToString ();
 		numVidas.interactable = !vidasInfinitas.isOn;
         mostrarFPS.isOn = (PlayerPrefs.GetInt("mostrarFPS", 0) == 1);
-        // Game type 1 keeps its own set of inventory filter keys. Every other type shares the
-        // plain keys.
+        // The Pinyata game type keeps its own set of inventory filter keys. Every other type shares
+        // the plain keys.
         switch (GestorPartida.tipoJuegoSel) {
-		case 1:
+		case (int)GestorPartida.TipoJuego.Pinyata:
             filtroArribaInventario.isOn = (PlayerPrefs.GetInt("filtroArribaPinyataEnInventario", 0) == 1);
 			filtroAbajoInventario.isOn = (PlayerPrefs.GetInt("filtroAbajoPinyataEnInventario", 0) == 1);
 			filtroDerechaInventario.isOn = (PlayerPrefs.GetInt("filtroDerechaPinyataEnInventario", 0) == 1);
@@ -190,7 +190,7 @@ public class ControlMenuHerramientasDesarrollo : MonoBehaviour {
 
     public void ActualizarFiltroArribaInventario(){
 		switch (GestorPartida.tipoJuegoSel) {
-		case 1:
+		case (int)GestorPartida.TipoJuego.Pinyata:
 			if (filtroArribaInventario.isOn) {
 				PlayerPrefs.SetInt ("filtroArribaPinyataEnInventario", 1);
 			} else {
@@ -212,7 +212,7 @@ public class ControlMenuHerramientasDesarrollo : MonoBehaviour {
 
 	public void ActualizarFiltroAbajoInventario(){
 		switch (GestorPartida.tipoJuegoSel) {
-		case 1:
+		case (int)GestorPartida.TipoJuego.Pinyata:
 			if (filtroAbajoInventario.isOn) {
 				PlayerPrefs.SetInt ("filtroAbajoPinyataEnInventario", 1);
 			} else {
@@ -232,7 +232,7 @@ public class ControlMenuHerramientasDesarrollo : MonoBehaviour {
 
 	public void ActualizarFiltroDerechaInventario(){
 		switch (GestorPartida.tipoJuegoSel) {
-		case 1:
+		case (int)GestorPartida.TipoJuego.Pinyata:
 			if (filtroDerechaInventario.isOn) {
 				PlayerPrefs.SetInt ("filtroDerechaPinyataEnInventario", 1);
 			} else {

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class OcultarSiTipoJuegoSelNoEsPinyata : MonoBehaviour {
     private void Awake() {
-        // Only the piñata mode, tipoJuegoSel 1, keeps this object active.
-        if (GestorPartida.tipoJuegoSel != 1) {
+        // Only the piñata mode keeps this object active.
+        if (GestorPartida.tipoJuegoSel != (int)GestorPartida.TipoJuego.Pinyata) {
             gameObject.SetActive(false);
         }
     }   
