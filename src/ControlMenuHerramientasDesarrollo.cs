@@ -87,7 +87,7 @@ public class ControlMenuHerramientasDesarrollo : MonoBehaviour {
 		numNivel.text = GestorPartida.nivelSel.ToString();
 		// The shown range is inclusive. For example, 12 levels displays "[0-11]".
 		numerosNivelesValidos.text = "[0-" + (GestorPartida.NumNivelesEscenarioSel()-1).ToString() + "]";
-        volumenMusica.value = (float) PlayerPrefs.GetInt("volumenMusica", 100);
+        volumenMusica.value = PlayerPrefs.GetInt("volumenMusica", 100);
         numVidasResetPartida.text = PlayerPrefs.GetInt("numVidasResetPartida", 30).ToString();
         idHapticFeedbackExplosionType.text = PlayerPrefs.GetInt("idHapticFeedbackExplosionType", 3).ToString();
     }

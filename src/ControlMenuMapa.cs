@@ -114,7 +114,7 @@ public class ControlMenuMapa : MonoBehaviour {
             unEscenario.GetComponent<TapGesture>().Tapped += TappedHandler;
         }
 		// Se ajusta un factorConversionEscala debido a la diferencia de resolución de la pantalla respecto a la del editor
-		factorConversionEscala = (float)Screen.width * (float)altoPantallaEditor/anchoPantallaEditor / Screen.height;
+		factorConversionEscala = (float)Screen.width * altoPantallaEditor/anchoPantallaEditor / Screen.height;
     }
 
     // Update is called once per frame

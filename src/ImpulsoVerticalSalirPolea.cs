@@ -5,11 +5,6 @@ public class ImpulsoVerticalSalirPolea : MonoBehaviour
 {
     public float impulsoVertical = 500f;
 
-    public ImpulsoVerticalSalirPolea()
-    {
-
-    }
-
     private void OnTriggerEnter(Collider col)
     {
         // Matches only an object whose name is exactly "Personaje".

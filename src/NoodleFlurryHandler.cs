@@ -186,8 +186,7 @@ public static class NoodleFlurryHandler
 	public static void ShowRateGamePopup()
 	{
 		GestorPartida gp = GameObject.Find("/GestorPartida").GetComponent<GestorPartida> ();
-		var i = gp.PuntuacionesNivelesEscenarioSel();
-		int numNivelesConPuntos = i.Count;
+		int numNivelesConPuntos = gp.PuntuacionesNivelesEscenarioSel().Count;
 		if( GestorPartida.tipoJuegoSel == (int)GestorPartida.TipoJuego.Pinyata )
 			numNivelesConPuntos = gp.PuntuacionesNivelesPinyataEscenarioSel().Count;
 
