@@ -192,13 +192,13 @@ public static class NoodleFlurryHandler
 
 
         string lastAsked = PlayerPrefs.GetString("timeAsked");
-        DateTime admobToShow = new DateTime();
+        DateTime lastAskedDate = new DateTime();
         if (lastAsked != string.Empty)
-            admobToShow = DateTime.Parse(lastAsked);
+            lastAskedDate = DateTime.Parse(lastAsked);
 
 		if (GestorPartida.escenarioSel > 0 || numNivelesConPuntos > 15)
 		{
-			if (DateTime.Now.Subtract( admobToShow ).TotalHours > 24)
+			if (DateTime.Now.Subtract( lastAskedDate ).TotalHours > 24)
 			{
                 PlayerPrefs.SetString("timeAsked", DateTime.Now.ToString());
                EtceteraAndroid.askForReviewNow( Idioma.Texto( "review-Title", true ), Idioma.Texto( "review-Text", true ), false);
