@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: analytics events and the rating request.</summary>
+/// <summary>Analytics events and the rating request.</summary>
 public class AnaliticaTests : Prueba {
 
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>Jobs 8, 9, 10 and 12: zones that push the character, tweened decorations, object lifetime and small helpers.</summary>
+/// <summary>Zones that push the character, tweened decorations, object lifetime and small helpers.</summary>
 public class ComponentesTests : Prueba {
 
     static Rigidbody PersonajeEnZona<T> (Vector3 velocidad) where T : Component {

@@ -2,7 +2,7 @@ using TouchScript.Gestures;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2: the developer panel of a level scene, used as its buttons and fields call it.</summary>
+/// <summary>The developer panel of a level scene, used as its buttons and fields call it.</summary>
 public class HerramientasDesarrolloTests : Prueba {
     ControlMenuHerramientasDesarrollo panel;
     GestorPartida gestor;

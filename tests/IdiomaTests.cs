@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 7: texts in the current language.</summary>
+/// <summary>Texts in the current language.</summary>
 public class IdiomaTests : Prueba {
 
     [Fact]

@@ -3,7 +3,7 @@ using TouchScript.Gestures;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3: the world map, driven by gestures, the gamepad and the back key.</summary>
+/// <summary>The world map, driven by gestures, the gamepad and the back key.</summary>
 public class MapaTests : Prueba {
     ControlMenuMapa mapa;
     Transform Camara => mapa.transformCamaraDesplazar;

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 and 5: the scenario buttons, the fade panel at scene start and the real-time wait.</summary>
+/// <summary>The scenario buttons, the fade panel at scene start and the real-time wait.</summary>
 public class MenusTests : Prueba {
 
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 and 6: the final level zone and the camera turn zone, reached by the running character.</summary>
+/// <summary>The final level zone and the camera turn zone, reached by the running character.</summary>
 public class NivelTests : Prueba {
     static AudioSource Musica => Buscar<AudioSource>("/Sonidos/MusicaGeneral");
 

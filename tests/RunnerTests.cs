@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Job 13: the TouchScript examples runner.</summary>
+/// <summary>The TouchScript examples runner.</summary>
 public class RunnerTests : Prueba {
 
     [Fact]
